@@ -37,6 +37,30 @@ public class Level
         return player;
     }
 
+    protected static GameObject Ground(float y = -1, string name = "col")
+    {
+        return Box(name, 0, y, 40, 1, "ground");
+    }
+
+    protected static LayerMask Mask(string layer)
+    {
+        return 1 << LayerMask.NameToLayer(layer);
+    }
+
+    protected static bettermovement Mover()
+    {
+        var movement = Player().AddComponent<bettermovement>();
+        movement.speed = 10;
+        movement.jumpHeight = 15;
+        Host.SetField(movement, "jumpableGround", Mask("ground"));
+        Host.SetField(movement, "walljumpableGround", Mask("wall"));
+        movement.resetcannon = Host.Prefab("resetcannon");
+        movement.resetcannon.AddComponent<BoxCollider2D>().isTrigger = true;
+        movement.outofcannon = new Sprite();
+        movement.incannonpic = new Sprite();
+        return movement;
+    }
+
     protected static void Collide(string message, GameObject a, GameObject b)
     {
         var trigger = message.StartsWith("OnTrigger");
