@@ -11,7 +11,7 @@ public class fallingplat : MonoBehaviour
     private BoxCollider2D box;
     public bool started;
     public float maxspeed;
-    private jump jump;
+    private bettermovement jump;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,7 +19,7 @@ public class fallingplat : MonoBehaviour
         playerbox = player.GetComponent<BoxCollider2D>();
         rb = gameObject.GetComponent<Rigidbody2D>();
         box = gameObject.GetComponent<BoxCollider2D>();
-        jump = player.GetComponent<jump>();
+        jump = player.GetComponent<bettermovement>();
     }
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.collider.gameObject == player) {

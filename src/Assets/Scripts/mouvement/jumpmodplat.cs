@@ -4,11 +4,11 @@ public class jumpmodplat : MonoBehaviour
 {
     public int newjumpforce;
     public GameObject player;
-    private jump bms;
+    private bettermovement bms;
     // Start is called before the first frame update
     void Start()
     {
-        bms = player.GetComponent<jump>();
+        bms = player.GetComponent<bettermovement>();
     }
 
     // wher does the player exit the plat
