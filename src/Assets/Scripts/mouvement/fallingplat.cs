@@ -37,7 +37,7 @@ public class fallingplat : MonoBehaviour
     }
     private IEnumerator update() {
         while (started) {
-            if (rb.velocity.y < maxspeed) {
+            if (rb.velocity.y > -maxspeed) {
                 rb.velocity = new Vector2(0, ( -1 + rb.velocity.y) + Time.deltaTime / 8);
             }
             if (jump.IsGrounded()) {
