@@ -35,6 +35,12 @@ public class OlderPartsTests : Level
         Frames(2);
         Assert.Equal(0, body.velocity.x);
         Assert.Equal(0, player.GetComponent<Leftright>().direction);
+        Input.Set("Horizontal", 1);
+        Frames(30);
+        var top = body.velocity.x;
+        body.velocity = new Vector2(0, 0);
+        Host.Frame();
+        Assert.Equal(top, body.velocity.x);
     }
 
     [Fact]

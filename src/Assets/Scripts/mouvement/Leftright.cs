@@ -52,9 +52,9 @@ public class Leftright : MonoBehaviour
     private void speedup() {
         if (counter < 0.5) {
             counter += Time.fixedDeltaTime;
-            
-            rb.velocity = new Vector2(1 + (float)System.Math.Pow(10, counter + 0.5) * direction, rb.velocity.y);
         }
+            
+        rb.velocity = new Vector2(1 + (float)System.Math.Pow(10, counter + 0.5) * direction, rb.velocity.y);
     }
     // stops if holfd back movement or started from start
     private void slowdown() {
