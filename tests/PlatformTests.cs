@@ -81,10 +81,11 @@ public class PlatformTests : Level
         Host.Frame();
         Assert.Equal(-2 + Time.deltaTime / 4, platformBody.velocity.y, 4);
         Assert.Equal(platformBody.velocity.y, body.velocity.y);
-        Frames(12);
-        Assert.Equal(-11 + 11 * Time.deltaTime / 8, platformBody.velocity.y, 4);
         Collide("OnCollisionExit2D", player, platform);
         Frames(2);
+        Assert.Equal(-2 + Time.deltaTime / 4, platformBody.velocity.y, 4);
+        Collide("OnCollisionEnter2D", player, platform);
+        Frames(12);
         Assert.Equal(-11 + 11 * Time.deltaTime / 8, platformBody.velocity.y, 4);
         Collide("OnCollisionEnter2D", platform, falling.tilemap);
         Assert.True(platform.GetComponent<BoxCollider2D>().isTrigger);
