@@ -11,7 +11,7 @@ public class fallingplat : MonoBehaviour
     private BoxCollider2D box;
     public bool started;
     public float maxspeed;
-    private bettermovement jump;
+    private bettermovement bms;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,7 +19,7 @@ public class fallingplat : MonoBehaviour
         playerbox = player.GetComponent<BoxCollider2D>();
         rb = gameObject.GetComponent<Rigidbody2D>();
         box = gameObject.GetComponent<BoxCollider2D>();
-        jump = player.GetComponent<bettermovement>();
+        bms = player.GetComponent<bettermovement>();
     }
     private void OnCollisionEnter2D(Collision2D other) {
         if (other.collider.gameObject == player) {
@@ -40,7 +40,7 @@ public class fallingplat : MonoBehaviour
             if (rb.velocity.y > -maxspeed) {
                 rb.velocity = new Vector2(0, ( -1 + rb.velocity.y) + Time.deltaTime / 8);
             }
-            if (jump.IsGrounded()) {
+            if (bms.IsGrounded()) {
                 updateplayerpos();
             }
             yield return null;
