@@ -12,7 +12,7 @@ public class jump : MonoBehaviour
     public bool endjump;
     public bool timerstarted;
     private float timer;
-    private float jupmaxis;
+    private float jumpaxis;
     private Rigidbody2D rb;
     private void Awake() {
         coll = GetComponent<BoxCollider2D>();
@@ -24,14 +24,14 @@ public class jump : MonoBehaviour
     {
 
         // gets the jump axis
-        jupmaxis = Input.GetAxisRaw ("Jump");
+        jumpaxis = Input.GetAxisRaw ("Jump");
 
         // gets if playr wants to jump
-        if (jupmaxis == 1) {
+        if (jumpaxis == 1) {
             startjump = true;
         } 
         // gets if player wants to continue jump
-        if (jupmaxis == 0 && startjump) {
+        if (jumpaxis == 0 && startjump) {
             endjump = true;
         } 
         
