@@ -83,19 +83,19 @@ public class bettermovement : MonoBehaviour
             isdashing = false;
             
             if (Input.GetAxis ("Jump") == 1) {
-                GameObject gameObject = Physics2D.BoxCast (coll.bounds.center, coll.bounds.size, 0f, Vector2.down, .025f, jumpableGround).collider.gameObject;
-                if (gameObject.tag == "onewayplat") {
+                GameObject ground = Physics2D.BoxCast (coll.bounds.center, coll.bounds.size, 0f, Vector2.down, .025f, jumpableGround).collider.gameObject;
+                if (ground.tag == "onewayplat") {
                     if (preaxis[3] != 1) {
-                        if (gameObject.name != "col") {
-                                gameObject.SendMessage("update");
+                        if (ground.name != "col") {
+                                ground.SendMessage("update");
                             } else {
                                 jumpHeight = 15;
                             }
                         rb.velocity = new Vector2(0, jumpHeight);
                     }
                 } else {
-                    if (gameObject.name != "col") {
-                                gameObject.SendMessage("update");
+                    if (ground.name != "col") {
+                                ground.SendMessage("update");
                             } else {
                                 jumpHeight = 15;
                             }
